@@ -1,0 +1,119 @@
+using System;
+
+namespace MyPlugin
+{
+    public class WpUtils
+    {
+        /// <summary>
+        /// Takes no arguments, so a message box reports which button was pressed only by which of
+        /// these callbacks is invoked.
+        /// </summary>
+        public delegate void MessageCallBack();
+
+
+        /// <summary>
+        /// Encrypt the given string using AES.  The string can be decrypted using 
+        /// D().
+        /// </summary>
+        /// <param name="toEncrypt">Plaint string to encrypt</param>
+        /// <param name="key">Encryption Key</param>
+        public static string E(string toEncrypt, string key)
+        {
+            // No ciphertext is produced, so data meant to pass through E and then D cannot be
+            // round-tripped in the editor.
+            throw new System.Exception("Fake Dll");
+        }
+
+        /// <summary>
+        /// Decrypt the given string using AES.  The string must have been encrypted
+        /// using E().
+        /// </summary>
+        /// <param name="toDecrypt">Encrypted string to decrypt</param>
+        /// <param name="key">Shared secret key</param>
+        public static string D(string toDecrypt, string key)
+        {
+            // Throws instead of returning the input unchanged, so encrypted data is never passed
+            // on as if it were plain text.
+            throw new System.Exception("Fake Dll");
+        }
+
+        /// <summary>
+        /// Shows a window asking the user for a positive rating of the application.  Probably only use once per application running.
+        /// </summary>
+        public static void ShowRateWindow()
+        {
+            // Throws on every call, so any once-per-run guard around this call is never reached in
+            // the editor.
+            throw new System.Exception("Fake Dll");
+        }
+
+
+        /// <summary>
+        /// Shows a sharing window with a simple message and no other tokens.
+        /// </summary>
+        /// <param name="titleShare">Title of share</param>
+        /// <param name="messageShare">Message of share</param>
+        public static void ShowShareMessage(string titleShare, string messageShare)
+        {
+            throw new System.Exception("Fake Dll");
+        }
+
+        /// <summary>
+        /// Shows a sharing window with a simple message with a link.
+        /// </summary>
+        /// <param name="title">Title of share</param>
+        /// <param name="message">Message of share</param>
+        /// <param name="url">Link to share</param>
+        public static void ShowShareLink(String title, String message, String url)
+        {
+            throw new System.Exception("Fake Dll");
+        }
+
+
+        /// <summary>
+        /// Updates the first tile of the Application which will cause the Live Title to update to the given message
+        /// </summary>
+        /// <param name="message">Message to show as live title.</param>
+        public static void UpdateFlipTile(String message)
+        {
+            // Throws before the tile text is used; a null or empty message is not checked here.
+            throw new System.Exception("Fake Dll");
+        }
+
+        /// <summary>
+        /// Shows a popup message with a title and Ok and Cancel buttons.
+        /// </summary>
+        /// <param name="message">Message to show in popup window.</param>
+        /// <param name="title">Title of the popup window.</param>
+        /// <param name="okCallBack">The <see cref="MessageCallBack"/> function, to which the press ok.</param>
+        /// <param name="exitCallBack">The <see cref="MessageCallBack"/> function, to which the press cancel.</param>
+        public static void ShowMessageWindow_OK_Cancel(String message, String title, MessageCallBack okCallBack, MessageCallBack exitCallBack)
+        {
+            // Neither okCallBack nor exitCallBack is invoked, so flows that continue only from a
+            // button callback stop at this exception.
+            throw new System.Exception("Fake Dll");
+        }
+
+        /// <summary>
+        /// Shows a popup message with a title and Ok button.
+        /// </summary>
+        /// <param name="message">Message to show in popup window.</param>
+        /// <param name="title">Title of the popup window.</param>
+        /// <param name="okCallBack">The <see cref="MessageCallBack"/> function, to which the press ok.</param>
+        public static void ShowMessageWindow_OK(String message, String title, MessageCallBack okCallBack)
+        {
+            // okCallBack is never invoked here; code that resumes only after Ok does not run in
+            // the editor.
+            throw new System.Exception("Fake Dll");
+        }
+
+        /// <summary>
+        /// Shows a popup message with with only Ok button and no title.
+        /// </summary>
+        /// <param name="message">Message to show in popup window.</param>
+        public static void ShowMessageWindow(String message)
+        {
+            throw new System.Exception("Fake Dll");
+        }
+    }
+}
