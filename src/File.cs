@@ -1,3 +1,6 @@
+using System.IO;
+using System.IO.IsolatedStorage;
+
 namespace MyPlugin
 {
     public class File
@@ -7,9 +10,14 @@ namespace MyPlugin
         /// </summary>
         public static bool Exists(string path)
         {
+#if UNITY_EDITOR
             // Throws instead of returning false, so a missing-file check cannot silently pass in
             // the editor.
             throw new System.Exception("Fake Dll");
+#else
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+                return store.FileExists(path);
+#endif
         }
 
         /// <summary>
@@ -20,9 +28,15 @@ namespace MyPlugin
         /// </param>
         public static string ReadAllText(string path)
         {
+#if UNITY_EDITOR
             // Throws instead of returning an empty string, so callers never mistake a failed read
             // for an empty file.
             throw new System.Exception("Fake Dll");
+#else
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+            using (StreamReader reader = new StreamReader(store.OpenFile(path, FileMode.Open)))
+                return reader.ReadToEnd();
+#endif
         }
 
         /// <summary>
@@ -37,7 +51,13 @@ namespace MyPlugin
         /// </param>
         public static void WriteAllText(string path, string data)
         {
+#if UNITY_EDITOR
             throw new System.Exception("Fake Dll");
+#else
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+            using (StreamWriter writer = new StreamWriter(store.OpenFile(path, FileMode.Create)))
+                writer.Write(data);
+#endif
         }
 
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace MyPlugin
 {
@@ -19,9 +21,13 @@ namespace MyPlugin
         /// <param name="key">Encryption Key</param>
         public static string E(string toEncrypt, string key)
         {
+#if UNITY_EDITOR
             // No ciphertext is produced, so data meant to pass through E and then D cannot be
             // round-tripped in the editor.
             throw new System.Exception("Fake Dll");
+#else
+            return Convert.ToBase64String(Crypt(Encoding.UTF8.GetBytes(toEncrypt), key, true));
+#endif
         }
 
         /// <summary>
@@ -32,10 +38,31 @@ namespace MyPlugin
         /// <param name="key">Shared secret key</param>
         public static string D(string toDecrypt, string key)
         {
+#if UNITY_EDITOR
             // Throws instead of returning the input unchanged, so encrypted data is never passed
             // on as if it were plain text.
             throw new System.Exception("Fake Dll");
+#else
+            return Encoding.UTF8.GetString(Crypt(Convert.FromBase64String(toDecrypt), key, false));
+#endif
         }
+
+#if !UNITY_EDITOR
+        private static readonly byte[] Salt = Encoding.UTF8.GetBytes("MyPlugin.WpUtils");
+
+        /// <summary>
+        /// Encrypts or decrypts data with AES-256 in CBC mode; the AES key and IV are derived from the key string.
+        /// </summary>
+        private static byte[] Crypt(byte[] data, string key, bool encrypt)
+        {
+            byte[] keyAndIv = Rfc2898DeriveBytes.Pbkdf2(key, Salt, 10000, HashAlgorithmName.SHA256, 48);
+            using (Aes aes = Aes.Create())
+            {
+                aes.Key = keyAndIv[..32];
+                return encrypt ? aes.EncryptCbc(data, keyAndIv[32..]) : aes.DecryptCbc(data, keyAndIv[32..]);
+            }
+        }
+#endif
 
         /// <summary>
         /// Shows a window asking the user for a positive rating of the application.  Probably only use once per application running.

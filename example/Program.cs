@@ -1,0 +1,11 @@
+using System;
+using MyPlugin;
+
+// Does what a game's scripts would do with the plug-in on the phone.
+File.WriteAllText("save.txt", "level=3;score=1200");
+Console.WriteLine("save.txt exists: " + File.Exists("save.txt"));
+Console.WriteLine("save.txt reads: " + File.ReadAllText("save.txt"));
+
+string secret = WpUtils.E("score=1200", "game key");
+Console.WriteLine("encrypted: " + secret);
+Console.WriteLine("decrypted: " + WpUtils.D(secret, "game key"));
