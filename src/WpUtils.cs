@@ -1,6 +1,10 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Windows;
+using Microsoft.Phone.Shell;
+using Microsoft.Phone.Tasks;
 
 namespace MyPlugin
 {
@@ -69,9 +73,13 @@ namespace MyPlugin
         /// </summary>
         public static void ShowRateWindow()
         {
+#if UNITY_EDITOR
             // Throws on every call, so any once-per-run guard around this call is never reached in
             // the editor.
             throw new System.Exception("Fake Dll");
+#else
+            new MarketplaceReviewTask().Show();
+#endif
         }
 
 
@@ -82,7 +90,11 @@ namespace MyPlugin
         /// <param name="messageShare">Message of share</param>
         public static void ShowShareMessage(string titleShare, string messageShare)
         {
+#if UNITY_EDITOR
             throw new System.Exception("Fake Dll");
+#else
+            new ShareStatusTask { Status = titleShare + "\n" + messageShare }.Show();
+#endif
         }
 
         /// <summary>
@@ -93,7 +105,11 @@ namespace MyPlugin
         /// <param name="url">Link to share</param>
         public static void ShowShareLink(String title, String message, String url)
         {
+#if UNITY_EDITOR
             throw new System.Exception("Fake Dll");
+#else
+            new ShareLinkTask { Title = title, Message = message, LinkUri = new Uri(url) }.Show();
+#endif
         }
 
 
@@ -103,8 +119,12 @@ namespace MyPlugin
         /// <param name="message">Message to show as live title.</param>
         public static void UpdateFlipTile(String message)
         {
+#if UNITY_EDITOR
             // Throws before the tile text is used; a null or empty message is not checked here.
             throw new System.Exception("Fake Dll");
+#else
+            ShellTile.ActiveTiles.First().Update(new FlipTileData { BackContent = message });
+#endif
         }
 
         /// <summary>
@@ -116,9 +136,16 @@ namespace MyPlugin
         /// <param name="exitCallBack">The <see cref="MessageCallBack"/> function, to which the press cancel.</param>
         public static void ShowMessageWindow_OK_Cancel(String message, String title, MessageCallBack okCallBack, MessageCallBack exitCallBack)
         {
+#if UNITY_EDITOR
             // Neither okCallBack nor exitCallBack is invoked, so flows that continue only from a
             // button callback stop at this exception.
             throw new System.Exception("Fake Dll");
+#else
+            if (MessageBox.Show(message, title, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
+                okCallBack();
+            else
+                exitCallBack();
+#endif
         }
 
         /// <summary>
@@ -129,9 +156,14 @@ namespace MyPlugin
         /// <param name="okCallBack">The <see cref="MessageCallBack"/> function, to which the press ok.</param>
         public static void ShowMessageWindow_OK(String message, String title, MessageCallBack okCallBack)
         {
+#if UNITY_EDITOR
             // okCallBack is never invoked here; code that resumes only after Ok does not run in
             // the editor.
             throw new System.Exception("Fake Dll");
+#else
+            if (MessageBox.Show(message, title, MessageBoxButton.OK) == MessageBoxResult.OK)
+                okCallBack();
+#endif
         }
 
         /// <summary>
@@ -140,7 +172,11 @@ namespace MyPlugin
         /// <param name="message">Message to show in popup window.</param>
         public static void ShowMessageWindow(String message)
         {
+#if UNITY_EDITOR
             throw new System.Exception("Fake Dll");
+#else
+            MessageBox.Show(message);
+#endif
         }
     }
 }

@@ -1,0 +1,26 @@
+// Stand-ins for the phone's Microsoft.Phone.Shell, not the real ones: the app's primary tile writes
+// its new data to standard output when updated.
+using System;
+using System.Collections.Generic;
+
+namespace Microsoft.Phone.Shell
+{
+    public abstract class ShellTileData
+    {
+    }
+
+    public class FlipTileData : ShellTileData
+    {
+        public string BackContent { get; set; }
+    }
+
+    public class ShellTile
+    {
+        public static IEnumerable<ShellTile> ActiveTiles { get; } = new[] { new ShellTile() };
+
+        public void Update(ShellTileData data)
+        {
+            Console.WriteLine("[ShellTile] back: " + ((FlipTileData)data).BackContent);
+        }
+    }
+}
