@@ -1,7 +1,7 @@
 using System;
 using MyPlugin;
 
-// Does what a game's scripts would do with the plug-in on the phone.
+// A game's part.
 File.WriteAllText("save.txt", "level=3;score=1200");
 Console.WriteLine("save.txt exists: " + File.Exists("save.txt"));
 Console.WriteLine("save.txt reads: " + File.ReadAllText("save.txt"));
@@ -16,3 +16,8 @@ WpUtils.ShowMessageWindow_OK_Cancel("Share your score?", "Level done",
 WpUtils.ShowShareLink("MyGame", "Play it with me", "http://example.com/mygame");
 WpUtils.UpdateFlipTile("Your best: 1200");
 WpUtils.ShowRateWindow();
+
+InAppPurchases.productsInit(products => Console.WriteLine("products:\n" + products));
+InAppPurchases.BuyItem("remove_ads", result => Console.WriteLine("remove_ads: " + result));
+Console.WriteLine("purchase log:\n" + File.ReadAllText("InAppPurchases/log.txt"));
+InAppPurchases.ShowAllPurchases();

@@ -1,8 +1,15 @@
+using System;
+using System.IO;
+using System.IO.IsolatedStorage;
+using System.Linq;
+using Microsoft.Phone.Shell;
+using Windows.ApplicationModel.Store;
+
 namespace MyPlugin
 {
     /// <summary>
-    /// Declares the purchase calls so game code compiles in the editor. No member here invokes a
-    /// callback; each one throws before any callback could run.
+    /// Declares the purchase calls so game code compiles in the editor. In the editor placeholder no
+    /// member invokes a callback; each one throws before any callback could run.
     /// </summary>
     public class InAppPurchases
     {
@@ -20,9 +27,18 @@ namespace MyPlugin
         /// Recommended not to make this callback the return point from the product purchase page</param>
         public static void productsInit(InAppPurchases.InAppCallBack callback)
         {
+#if UNITY_EDITOR
             // The callback is never stored or called here, so editor code that waits for product
             // data will not continue after the exception.
             throw new System.Exception("Fake Dll");
+#else
+            Init();
+            async void Init()
+            {
+                ListingInformation listing = await CurrentApp.LoadListingInformationAsync();
+                callback(string.Join("\n", listing.ProductListings.Values.Select(p => p.ProductId + ";" + p.Name + ";" + p.FormattedPrice + ";" + p.ProductType)));
+            }
+#endif
         }
 
         /// <summary>
@@ -31,9 +47,13 @@ namespace MyPlugin
         /// <param name="log">A String message to write to the log file.</param>
         public static void LogLine(string log)
         {
+#if UNITY_EDITOR
             // Throws like every other member, so a logging call in the editor fails too instead of
             // being ignored.
             throw new System.Exception("Fake Dll");
+#else
+            AppendLine(LogPath, log);
+#endif
         }
 
         /// <summary>
@@ -45,9 +65,32 @@ namespace MyPlugin
         /// Recommended not to make this callback the return point from the product purchase page</param>
         public static void BuyItem(string InAppProductKey, InAppPurchases.InAppCallBack callback)
         {
+#if UNITY_EDITOR
             // Neither a SUCCESS nor an AlreadyOwned result is produced here. Code that unlocks
             // content only inside the callback stays locked when run in the editor.
             throw new System.Exception("Fake Dll");
+#else
+            Buy();
+            async void Buy()
+            {
+                ProductType type = (await CurrentApp.LoadListingInformationAsync()).ProductListings[InAppProductKey].ProductType;
+                if (type == ProductType.Durable && Purchases().Contains(InAppProductKey))
+                {
+                    callback("AlreadyOwned");
+                    return;
+                }
+                await CurrentApp.RequestProductPurchaseAsync(InAppProductKey, false);
+                if (!CurrentApp.LicenseInformation.ProductLicenses[InAppProductKey].IsActive)
+                {
+                    LogLine("Purchase of " + InAppProductKey + " was not completed");
+                    return;
+                }
+                AppendLine(DatabasePath, InAppProductKey);
+                if (type == ProductType.Consumable)
+                    CurrentApp.ReportProductFulfillment(InAppProductKey);
+                callback("SUCCESS");
+            }
+#endif
         }
 
         /// <summary>
@@ -56,8 +99,33 @@ namespace MyPlugin
         /// </summary>
         public static void ShowAllPurchases()
         {
+#if UNITY_EDITOR
             // Throws before any toast could be shown, even though the method takes no callback.
             throw new System.Exception("Fake Dll");
+#else
+            new ShellToast { Title = "Purchases", Content = Purchases().Length + " made" }.Show();
+#endif
         }
+
+#if !UNITY_EDITOR
+        private const string Folder = "InAppPurchases";
+        private const string DatabasePath = Folder + "/purchases.txt";
+        private const string LogPath = Folder + "/log.txt";
+
+        private static string[] Purchases()
+        {
+            return File.Exists(DatabasePath) ? File.ReadAllText(DatabasePath).Split('\n', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+        }
+
+        private static void AppendLine(string path, string line)
+        {
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+            {
+                store.CreateDirectory(Folder);
+                using (StreamWriter writer = new StreamWriter(store.OpenFile(path, FileMode.Append)))
+                    writer.Write(line + "\n");
+            }
+        }
+#endif
     }
 }

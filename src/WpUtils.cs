@@ -54,9 +54,7 @@ namespace MyPlugin
 #if !UNITY_EDITOR
         private static readonly byte[] Salt = Encoding.UTF8.GetBytes("MyPlugin.WpUtils");
 
-        /// <summary>
-        /// Encrypts or decrypts data with AES-256 in CBC mode; the AES key and IV are derived from the key string.
-        /// </summary>
+        // AES-256-CBC, with key and IV derived from the key string.
         private static byte[] Crypt(byte[] data, string key, bool encrypt)
         {
             byte[] keyAndIv = Rfc2898DeriveBytes.Pbkdf2(key, Salt, 10000, HashAlgorithmName.SHA256, 48);

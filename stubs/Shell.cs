@@ -1,5 +1,5 @@
 // Stand-ins for the phone's Microsoft.Phone.Shell, not the real ones: the app's primary tile writes
-// its new data to standard output when updated.
+// its new data to standard output when updated, and a toast writes its text there.
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +21,17 @@ namespace Microsoft.Phone.Shell
         public void Update(ShellTileData data)
         {
             Console.WriteLine("[ShellTile] back: " + ((FlipTileData)data).BackContent);
+        }
+    }
+
+    public class ShellToast
+    {
+        public string Title { get; set; }
+        public string Content { get; set; }
+
+        public void Show()
+        {
+            Console.WriteLine("[ShellToast] " + Title + ": " + Content);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Microsoft.Phone.Tasks
     {
         public void Show()
         {
-            Console.WriteLine("[MarketplaceReviewTask] the store's rating page of this app");
+            Console.WriteLine("[MarketplaceReviewTask] rating page of this app");
         }
     }
 

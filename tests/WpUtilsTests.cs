@@ -7,7 +7,6 @@ namespace MyPlugin.Tests
 {
     public class WpUtilsTests
     {
-        /// <summary>Runs the call with the given standard input and returns what it wrote to standard output.</summary>
         internal static string Run(string input, Action call)
         {
             StringWriter output = new StringWriter();
