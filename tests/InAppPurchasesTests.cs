@@ -16,6 +16,7 @@ namespace MyPlugin.Tests
         {
             CurrentApp.CompletesPurchasesForTests = false;
             IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication();
+            store.CreateDirectory("InAppPurchases");
             store.DeleteFile(LogPath);
             store.DeleteFile("InAppPurchases/purchases.txt");
         }
